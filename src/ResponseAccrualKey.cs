@@ -1,0 +1,40 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ALVIVEL
+{
+    /// <summary>
+    /// Reply to an accrual-key call; Failed stays null when absent.
+    /// </summary>
+    public class ResponseAccrualKey
+    {
+        public List<Failed> Failed { get; set; }
+
+        public List<Failed> getFailedList()
+        {
+            return Failed;
+        }
+
+        /// <summary>
+        /// True only for exactly one failed entry; a null list or several entries give false.
+        /// </summary>
+        public Boolean failure()
+        {
+            return Failed != null && Failed.ToArray().Count() == 1;
+        }
+
+        /// <summary>
+        /// Throws if Failed is null or empty; use only after failure() returned true.
+        /// </summary>
+        public String failureMsg()
+        {
+            String msg;
+            Failed item = new Failed();
+            item = getFailedList().ElementAt(0);
+            msg = item.Message;
+            return msg;
+        }
+    }
+}

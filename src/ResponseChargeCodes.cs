@@ -1,0 +1,40 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ALVIVEL
+{
+    /// <summary>
+    /// Reply to a charge-code call; Failed stays null when absent.
+    /// </summary>
+    public class ResponseChargeCodes
+    {
+        public List<Failed> Failed { get; set; }
+
+        public List<Failed> getFailedList()
+        {
+            return Failed;
+        }
+
+        /// <summary>
+        /// Exactly one failed entry counts as failure; several do not.
+        /// </summary>
+        public Boolean failure()
+        {
+            return Failed != null && Failed.ToArray().Count() == 1;
+        }
+
+        /// <summary>
+        /// Throws on a null or empty Failed list, so check failure() first.
+        /// </summary>
+        public String failureMsg()
+        {
+            String msg;
+            Failed item = new Failed();
+            item = getFailedList().ElementAt(0);
+            msg = item.Message;
+            return msg;
+        }
+    }
+}

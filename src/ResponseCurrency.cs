@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ALVIVEL
+{
+    /// <summary>
+    /// Reply to a currency call; Failed stays null when absent.
+    /// </summary>
+    public class ResponseCurrency
+    {
+        public List<Failed> Failed { get; set; }
+
+        public List<Failed> getFailedList()
+        {
+            return this.Failed;
+        }
+
+        /// <summary>
+        /// True only when exactly one entry failed.
+        /// </summary>
+        public Boolean failure()
+        {
+            return Failed != null && Failed.ToArray().Count() == 1;
+        }
+
+        /// <summary>
+        /// Throws unless Failed holds at least one entry.
+        /// </summary>
+        public String failureMsg()
+        {
+            String msg;
+            Failed item = new Failed();
+            item = getFailedList().ElementAt(0);
+            msg = item.Message;
+            return msg;
+        }
+
+    }
+}

@@ -1,0 +1,34 @@
+using System.Linq;
+using System.Collections.Generic;
+
+namespace ALVIVEL
+{
+    public class ResponseSupplier
+    {
+        public List<Failed> Failed { get; set; }
+
+        public List<Failed> getFailedList()
+        {
+            return Failed;
+        }
+
+        public bool failure()
+        {
+            // True only for exactly one entry; a null list throws, and two or more entries give
+            // false.
+            return Failed.ToArray().Count() == 1;
+        }
+
+        /// <summary>
+        /// Reads the first entry, so it throws on an empty or null list; check failure() first.
+        /// </summary>
+        public string failureMsg()
+        {
+            string msg;
+            Failed f = new Failed();
+            f = getFailedList().ElementAt(0);
+            msg = f.Message;
+            return msg;
+        }
+    }
+}
