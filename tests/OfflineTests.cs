@@ -10,6 +10,15 @@ namespace ALVIVEL.Tests
 {
     public class OfflineTests
     {
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         [Fact]
         public void FailureIsOneFailedEntryAndItsMessage()
         {
@@ -90,10 +99,7 @@ namespace ALVIVEL.Tests
         [Fact]
         public void CallsWithoutAServerReturnErrorText()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/api/vatcodes";
-            listener.Stop();
+            var url = "http://127.0.0.1:" + FreePort() + "/api/vatcodes";
 
             var api = new API();
             Assert.StartsWith("Error: ", api.Call(url, "POST", "{}", "t"));
