@@ -23,6 +23,7 @@ namespace ALVIVEL.Tests
         readonly API api = new API();
         readonly string url = "http://127.0.0.1:" + OfflineTests.FreePort() + "/";
         readonly Service service;
+        string accessToken;
 
         public ServiceTests()
         {
@@ -37,8 +38,10 @@ namespace ALVIVEL.Tests
 
         string Token()
         {
+            if (accessToken != null)
+                return accessToken;
             var request = new RequestToken { client_id = "NB01", client_secret = "nb-secret-1", grant_type = "client_credentials" };
-            return JsonConvert.DeserializeObject<ResponseToken>(api.CallToken(url + "token", JsonConvert.SerializeObject(request))).access_token;
+            return accessToken = JsonConvert.DeserializeObject<ResponseToken>(api.CallToken(url + "token", JsonConvert.SerializeObject(request))).access_token;
         }
 
         string Send(string method, string path, object body)

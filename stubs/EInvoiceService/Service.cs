@@ -40,10 +40,11 @@ namespace EInvoiceService
         {
             if (!baseUrl.EndsWith("/"))
                 baseUrl += "/";
-            if (!new Uri(baseUrl).IsLoopback)
+            var uri = new Uri(baseUrl);
+            if (!uri.IsLoopback)
                 throw new ArgumentException("The stand-in listens on a loopback address only: " + baseUrl);
             listener.Prefixes.Add(baseUrl);
-            basePath = new Uri(baseUrl).AbsolutePath;
+            basePath = uri.AbsolutePath;
             this.dataFolder = dataFolder;
             data = (JObject)Parse(File.ReadAllText(Path.Combine(dataFolder, "service.json")));
         }
