@@ -46,10 +46,13 @@ namespace ALVIVEL
                     }
                 }
 
-                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                // The body is read as text with the reader's default encoding detection, and the
-                // reader is not disposed here.
-                returnResult = new StreamReader(httpWebResponse.GetResponseStream()).ReadToEnd();
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+                using (StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream()))
+                {
+                    // The body is read as text with the reader's default encoding detection, and
+                    // the response is disposed once it is read, which releases its connection.
+                    returnResult = reader.ReadToEnd();
+                }
 
             }
             catch (System.Net.WebException wex)
@@ -257,8 +260,11 @@ namespace ALVIVEL
                     }
                 }
 
-                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                returnResult = new StreamReader(httpWebResponse.GetResponseStream()).ReadToEnd();
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+                using (StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream()))
+                {
+                    returnResult = reader.ReadToEnd();
+                }
 
             }
             catch (WebException ex)
@@ -303,8 +309,11 @@ namespace ALVIVEL
                     }
                 }
 
-                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                returnResult = new StreamReader(httpWebResponse.GetResponseStream()).ReadToEnd();
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+                using (StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream()))
+                {
+                    returnResult = reader.ReadToEnd();
+                }
 
             }
             catch (WebException ex)
