@@ -31,11 +31,7 @@ namespace ALVIVEL
         /// </summary>
         public String failureMsg()
         {
-            String msg;
-            Failed item = new Failed();
-            item = getFailedList().ElementAt(0);
-            msg = item.Message;
-            return msg;
+            return getFailedList().ElementAt(0).Message;
         }
 
     }

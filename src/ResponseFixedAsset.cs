@@ -41,11 +41,7 @@ namespace ALVIVEL
         /// </summary>
         public string failureMsg()
         {
-            string msg;
-            Failed item = new Failed();
-            item = getFailedList().ElementAt(0);
-            msg = item.Message;
-            return msg;
+            return getFailedList().ElementAt(0).Message;
         }
     }
 }

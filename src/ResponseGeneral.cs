@@ -37,11 +37,7 @@ namespace ALVIVEL
         /// </summary>
         public String failureMsg()
         {
-            string msg;
-            var item = new Failed();
-            item = getFailedList().ElementAt(0);
-            msg = item.Message;
-            return msg;
+            return getFailedList().ElementAt(0).Message;
         }
 
     }

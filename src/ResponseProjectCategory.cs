@@ -25,11 +25,7 @@ namespace ALVIVEL
         /// </summary>
         public string failureMsg()
         {
-            string msg;
-            Failed f = new Failed();
-            f = getFailedList().ElementAt(0);
-            msg = f.Message;
-            return msg;
+            return getFailedList().ElementAt(0).Message;
         }
     }
 }
