@@ -22,7 +22,7 @@ namespace ALVIVEL
         /// </summary>
         public Boolean failure()
         {
-            return Failed != null && Failed.ToArray().Count() == 1;
+            return Failed != null && Failed.Count == 1;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace ALVIVEL
         /// </summary>
         public bool failure()
         {
-            if (Failed != null && Failed.ToArray().Count() == 1) {
+            if (Failed != null && Failed.Count == 1) {
                 return true;
             }
             return false;

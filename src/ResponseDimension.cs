@@ -28,7 +28,7 @@ namespace ALVIVEL
         /// </summary>
         public bool failure()
         {
-            return Failed != null && Failed.ToArray().Count() == 1;
+            return Failed != null && Failed.Count == 1;
         }
 
         /// <summary>

@@ -28,12 +28,12 @@ namespace ALVIVEL
         /// </summary>
         public Boolean success()
         {
-            return Succeeded != null && Succeeded.ToArray().Count() == 1;
+            return Succeeded != null && Succeeded.Count == 1;
         }
 
         public Boolean failure()
         {
-            return Failed != null && Failed.ToArray().Count() == 1;
+            return Failed != null && Failed.Count == 1;
         }
 
         /// <summary>

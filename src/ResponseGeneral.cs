@@ -24,7 +24,7 @@ namespace ALVIVEL
         {
             if (Failed != null)
             {
-                return Failed.ToArray().Count() == 1;
+                return Failed.Count == 1;
             }
             else
             {

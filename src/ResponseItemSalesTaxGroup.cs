@@ -22,7 +22,7 @@ namespace ALVIVEL
         /// </summary>
         public bool failure()
         {
-            return Failed.ToArray().Count() == 1;
+            return Failed.Count == 1;
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace ALVIVEL
         {
             // True only for exactly one entry; a null list throws, and two or more entries give
             // false.
-            return Failed.ToArray().Count() == 1;
+            return Failed.Count == 1;
         }
 
         /// <summary>

@@ -27,13 +27,13 @@ namespace ALVIVEL
         /// </summary>
         public bool success()
         {
-            return (Succeeded != null ? Succeeded.ToArray().Count() == 1 : false);
+            return (Succeeded != null ? Succeeded.Count == 1 : false);
         }
 
         public bool failure()
         {
             // Null gives false here too, so a missing list reads as no failure.
-            return (Failed != null ? Failed.ToArray().Count() == 1 : false);
+            return (Failed != null ? Failed.Count == 1 : false);
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace ALVIVEL
         }
         public bool failure()
         {
-            return Failed.ToArray().Count() == 1;
+            return Failed.Count == 1;
         }
 
         /// <summary>
