@@ -228,9 +228,7 @@ namespace ALVIVEL
         public static Stream generateStreamFromString(string _str64)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(_str64);
-            MemoryStream stream = new MemoryStream(bytes);
-
-            return stream;
+            return new MemoryStream(bytes);
         }
 
         /// <summary>
@@ -240,12 +238,11 @@ namespace ALVIVEL
         public string CallToken(string url, string data)
         {
             string returnResult = "";
-            string method = "POST";
 
             try
             {
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
-                httpWebRequest.Method = method;
+                httpWebRequest.Method = "POST";
                 httpWebRequest.ContentType = "application/json";
 
 
@@ -289,12 +286,11 @@ namespace ALVIVEL
         public string CallTokenForm(string url, string data)
         {
             string returnResult = "";
-            string method = "POST";
 
             try
             {
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
-                httpWebRequest.Method = method;
+                httpWebRequest.Method = "POST";
                 httpWebRequest.ContentType = "application/x-www-form-urlencoded";
 
 
@@ -348,9 +344,7 @@ namespace ALVIVEL
             // The offset comes from the value's Kind. Utc gives +00:00, while Local and
             // Unspecified take the machine's local offset. A Kind of Utc paired with a non-zero
             // offset cannot occur here.
-            DateTimeOffset _dateTimeOff = new DateTimeOffset(_dateTime);
-
-            return _dateTimeOff;
+            return new DateTimeOffset(_dateTime);
         }
 
         /// <summary>
@@ -358,11 +352,7 @@ namespace ALVIVEL
         /// </summary>
         public DateTime getDateTime(DateTimeOffset _dateTimeOff)
         {
-            DateTime _dateTime;
-
-            _dateTime = _dateTimeOff.UtcDateTime;
-
-            return _dateTime;
+            return _dateTimeOff.UtcDateTime;
         }
 
         #endregion
