@@ -29,16 +29,16 @@ namespace ALVIVEL
 
         /// <summary>
         /// Appends to the invoices already held, so calling this twice keeps both batches. A JSON
-        /// null makes apr null and the loop throws; malformed JSON throws from JsonConvert.
+        /// null makes invoices null and the loop throws; malformed JSON throws from JsonConvert.
         /// </summary>
         public void SetJson(String json)
         {
 
-            List<ApprovedInvoice> apr = JsonConvert.DeserializeObject<List<ApprovedInvoice>>(json);
+            List<ApprovedInvoice> invoices = JsonConvert.DeserializeObject<List<ApprovedInvoice>>(json);
             int i;
-            for (i = 0; i < apr.Count; i++)
+            for (i = 0; i < invoices.Count; i++)
             {
-                AddApprovedInvoice(apr[i]);
+                AddApprovedInvoice(invoices[i]);
             }
         }
     }
